@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public class CustomObjectScript : MonoBehaviour
+{
+    public CustomObject customObject;
+}

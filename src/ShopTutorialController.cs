@@ -1,0 +1,14 @@
+using UnityEngine;
+
+public class ShopTutorialController : MonoBehaviour
+{
+    void Start()
+    {
+        
+    }
+
+    void Update()
+    {
+        
+    }
+}

@@ -1,0 +1,9 @@
+using UnityEngine;
+using UnityEngine.Tilemaps;
+
+[CreateAssetMenu()]
+public class TileData : ScriptableObject
+{
+    public TileBase[] tiles;
+    public int health;
+}
