@@ -1,5 +1,6 @@
 using System.Collections.Generic;
 using UnityEngine;
+using UnityEngine.SceneManagement;
 using UnityEngine.UI;
 
 public class StagePanel : MonoBehaviour
@@ -31,5 +32,13 @@ public class StagePanel : MonoBehaviour
     }
     public void refresh()
     {
+        stageNameText.text = LevelController.instance.stageDatabase.getStageById(stage).stageName;
+    }
+
+    public void selectLevel(int level)
+    {
+        PlayerPrefs.SetInt(PlayerPrefsController.instance.stageToLoad, stage);
+        PlayerPrefs.SetInt(PlayerPrefsController.instance.levelToLoad, level);
+        SceneManager.LoadScene(SceneController.instance.battle);
     }
 }
