@@ -171,7 +171,8 @@ public class CardSlot : MonoBehaviour
                 block = GameController.instance.blockDatabase.blocks[GameController.instance.pickedCardBlocks[GameController.instance.blockOrder]];
                 itemCount = block.amount;
                 GameController.instance.blockOrder++;
-                startUp(slotIndex, cardType);
+                placeholderImg.sprite = block.artwork;
+                itemCountText.text = itemCount.ToString();
             }
             else
             {
