@@ -114,6 +114,7 @@ public class AIPlaySystem : MonoBehaviour
         {
             if (currentJuice < maxJuice)
             {
+                tJuiceSpeed = Mathf.Min(maxJuice, juiceSpeed + tJuiceSpeedRed);
                 currentJuice += tJuiceSpeed;
             }
 
