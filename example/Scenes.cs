@@ -88,7 +88,7 @@ public static class Scenes
         GameObject canvas = common(assets, true);
         DeckController dc = add<DeckController>("DeckController", canvas);
         (dc.mobDatabase, dc.blockDatabase, dc.coDatabase) = (assets.mobs, assets.blocks, assets.customObjects);
-        (dc.maxEquippedMobCard, dc.maxEquippedBlockCard, dc.maxEquippedCoCard) = (4, 2, 2);
+        (dc.maxEquippedMobCard, dc.maxEquippedBlockCard, dc.maxEquippedCoCard) = (4, 2, 3);
         (dc.ownedCardList, dc.equippedMobCardList) = (obj("OwnedCards", canvas).transform, obj("EquippedMobs", canvas).transform);
         (dc.equippedBlockCardList, dc.equippedCoCardList) = (obj("EquippedBlocks", canvas).transform, obj("EquippedCustomObjects", canvas).transform);
         dc.cardOptionParent = obj("CardOptionParent", canvas).transform;
@@ -186,7 +186,7 @@ public static class Scenes
         gc.cardObj.AddComponent<Button>().onClick.AddListener(card.selectSlot);
         gc.slotSelectMark = World.Prefab("SlotMark");
         gc.slotSelectMark.AddComponent<Image>().sprite = sprite("SlotMark");
-        (gc.mobCardSlots, gc.blockCardSlots, gc.coCardSlots) = (slots("MobSlot", 4, canvas, 0), slots("BlockSlot", 2, canvas, 4), slots("CoSlot", 2, canvas, 6));
+        (gc.mobCardSlots, gc.blockCardSlots, gc.coCardSlots) = (slots("MobSlot", 4, canvas, 0), slots("BlockSlot", 2, canvas, 4), slots("CoSlot", 3, canvas, 6));
 
         TileChecker checker = add<TileChecker>("TileChecker", null, false);
         (checker.isChecking, checker.markObj, gc.tileChecker) = (false, World.Prefab("Mark"), checker.gameObject);
