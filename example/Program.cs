@@ -46,12 +46,12 @@ public static class Program
         return "";
     }
 
-    // NAME, or NAME#N for the Nth active object of that name, in the order show lists them
+    // NAME or PARENT/NAME, and #N for the Nth active object of that name, in the order show lists them
     public static GameObject find(string name)
     {
-        string[] parts = name.Split('#');
+        string[] parts = name.Split('#'), path = parts[0].Split('/');
         int nth = parts.Length > 1 && int.TryParse(parts[1], out int n) ? n : 1;
-        return World.Active().Select(o => o.obj).Where(o => o.name == parts[0]).Skip(nth - 1).FirstOrDefault();
+        return World.Active().Select(o => o.obj).Where(o => o.name == path[^1] && (path.Length == 1 || o.transform.parent?.name == path[0])).Skip(nth - 1).FirstOrDefault();
     }
 
     public static void click(GameObject target)
@@ -91,7 +91,7 @@ public static class Program
             if (obj.GetComponent<Image>() is Image image && image != null)
                 screen.Append(" [" + (image.sprite == null ? "none" : image.sprite.name) + (image.color.r < 1 ? " faded" : "") + (image.fillAmount < 1 ? $" fill {image.fillAmount:0.##}" : "") + "]");
             if (obj.GetComponent<Slider>() is Slider slider && slider != null) screen.Append($" = {slider.value:0.##}/{slider.maxValue:0.##}");
-            if (depth == 0 && obj.GetComponent<Collider2D>() != null) screen.Append(" at " + obj.transform.position);
+            if (depth == 0 && obj.GetComponent<Collider2D>() != null) screen.Append(" at " + obj.transform.position + (obj.transform.localScale.x < 0 ? " mirrored" : ""));
             screen.Append("\n");
         }
         return screen.ToString();
