@@ -250,6 +250,8 @@ public class BattleTests : Play
         Assert.Equal(2, gc.bananaCount);
         Assert.Equal(new[] { false, false, true }, gc.bananaImage.bananaImg.Select(i => i.color.r < 1));
         Assert.NotNull(find("BananaExplosion(Clone)"));
+        run("wait 1");
+        Assert.Null(find("BananaExplosion(Clone)"));
         Assert.False(gc.isFinish);
         drop("MobSlot0", -3, 0);
         run("wait 9.1");

@@ -62,7 +62,6 @@ namespace UnityEngine
         internal bool active = true, asset, kept;
 
         public Transform transform { get; }
-        public GameObject gameObject => this;
 
         public GameObject(string name = "GameObject")
         {
@@ -209,7 +208,6 @@ namespace UnityEngine
             parentTransform = newParent;
             newParent?.children.Add(this);
             if (worldPositionStays) position = world;
-            World.awaken(gameObject);
         }
 
         public int childCount => children.Count;

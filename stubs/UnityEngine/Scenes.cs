@@ -49,7 +49,6 @@ namespace UnityEngine.Tilemaps
             else tiles[position] = tile;
         }
 
-        public TileBase GetTile(Vector3Int position) => tiles.TryGetValue(position, out TileBase tile) ? tile : null;
         public bool HasTile(Vector3Int position) => tiles.ContainsKey(position);
     }
 }
