@@ -14,7 +14,11 @@ public static class Program
         Scenes.register();
         start(0);
         string line;
-        while ((line = Console.ReadLine()) != null) Console.Write(command(line));
+        while ((line = Console.ReadLine()) != null)
+        {
+            try { Console.Write(command(line)); }
+            catch (Exception e) { Console.WriteLine(e.GetType().Name + ": " + e.Message); } // as Unity's console logs it, and plays on
+        }
     }
 
     // as pressing Play with that scene open; PlayerPrefs stay
