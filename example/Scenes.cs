@@ -88,7 +88,7 @@ public static class Scenes
         GameObject canvas = common(assets, true);
         DeckController dc = add<DeckController>("DeckController", canvas);
         (dc.mobDatabase, dc.blockDatabase, dc.coDatabase) = (assets.mobs, assets.blocks, assets.customObjects);
-        (dc.maxEquippedMobCard, dc.maxEquippedBlockCard, dc.maxEquippedCoCard) = (4, 2, 3);
+        (dc.maxEquippedMobCard, dc.maxEquippedBlockCard, dc.maxEquippedCoCard) = (4, 4, 3);
         (dc.ownedCardList, dc.equippedMobCardList) = (obj("OwnedCards", canvas).transform, obj("EquippedMobs", canvas).transform);
         (dc.equippedBlockCardList, dc.equippedCoCardList) = (obj("EquippedBlocks", canvas).transform, obj("EquippedCustomObjects", canvas).transform);
         dc.cardOptionParent = obj("CardOptionParent", canvas).transform;

@@ -84,7 +84,9 @@ public class BattleTests : Play
     [Fact]
     public void a_block_takes_its_floor_counts_down_then_deals_the_next_picked_block_and_stops()
     {
-        deck("block", 0, 1, 2);
+        foreach (int id in new[] { 0, 1, 2 }) PlayerPrefs.SetInt("ownedCardblock" + id, 1);
+        Program.start(2);
+        run("click DeckCard(Clone)#5", "click SelectButton", "click DeckCard(Clone)#6", "click SelectButton", "click DeckCard(Clone)#7", "click SelectButton", "click SaveButton");
         quietBattle();
         for (int i = 0; i < 3; i++)
         {

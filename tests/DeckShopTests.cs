@@ -18,7 +18,7 @@ public class DeckShopTests : Play
         Assert.Equal(11, find("OwnedCards").transform.childCount);
         Assert.Equal(9, World.Active().Count(o => o.obj.name == "Fade"));
         Assert.Equal(new[] { "GiantArt", null, null, null }, cards("EquippedMobs"));
-        Assert.Equal(2, find("EquippedBlocks").transform.childCount);
+        Assert.Equal(4, find("EquippedBlocks").transform.childCount);
         Assert.Equal(3, find("EquippedCustomObjects").transform.childCount);
     }
 
