@@ -8,7 +8,7 @@ public class UIDrag : MonoBehaviour, IBeginDragHandler, IDragHandler, IEndDragHa
 
     public void OnBeginDrag(PointerEventData eventData)
     {
-        gameObject.GetComponent<Button>().enabled = false;
+        if (isButton) gameObject.GetComponent<Button>().enabled = false;
     }
     public void OnDrag(PointerEventData eventData)
     {
@@ -16,6 +16,6 @@ public class UIDrag : MonoBehaviour, IBeginDragHandler, IDragHandler, IEndDragHa
     }
     public void OnEndDrag(PointerEventData eventData)
     {
-        gameObject.GetComponent<Button>().enabled = true;
+        if (isButton) gameObject.GetComponent<Button>().enabled = true;
     }
 }

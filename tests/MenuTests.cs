@@ -66,6 +66,12 @@ public class MenuTests : Play
         Assert.Equal((300f, 200f), (drag.transform.position.x, drag.transform.position.y));
         drag.OnEndDrag(pointer);
         Assert.True(get<Button>("DevButton").enabled);
+
+        UIDrag panel = new GameObject("Panel").AddComponent<UIDrag>();
+        panel.OnBeginDrag(pointer);
+        panel.OnDrag(pointer);
+        panel.OnEndDrag(pointer);
+        Assert.Equal(300f, panel.transform.position.x);
     }
 
     [Fact]
