@@ -53,7 +53,7 @@ public class Assets
 
         stages.stages.Add(stage(1, "Forest", false));
         stages.stages.Add(stage(2, "Desert", true));
-        stageData = new[] { stageLevels(0.002f, 0.5f), stageLevels(0.004f, 1) };
+        stageData = new[] { stageLevels(0.1f, 0.5f), stageLevels(0.2f, 1) };
 
         ShopItem warriorPack = shopItem("WarriorPack", 100, 0, 1);
         warriorPack.mobPrize = new[] { prize(warrior, 1) };

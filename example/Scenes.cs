@@ -47,7 +47,7 @@ public static class Scenes
         dev.gcPanel = obj("DevBattlePanel", dev.mainPanel, false);
         button("EnemyModeButton", dev.gcPanel, dev.setEnemyMode);
         button("AIPlayButton", dev.gcPanel, dev.disableAIPlay);
-        slider("AIJuiceSpeedSlider", dev.gcPanel, 0.1f, dev.changeAIJuiceSpeed);
+        slider("AIJuiceSpeedSlider", dev.gcPanel, 5, dev.changeAIJuiceSpeed);
         slider("AIMinSpawnDelaySlider", dev.gcPanel, 10, dev.changeAIMinSpawnDelay);
         slider("AIMaxSpawnDelaySlider", dev.gcPanel, 10, dev.changeAIMaxSpawnDelay);
     }
@@ -171,7 +171,7 @@ public static class Scenes
 
         GameController gc = add<GameController>("GameController", null);
         (gc.mobDatabase, gc.blockDatabase, gc.customObjectDatabase, gc.mapSetting) = (assets.mobs, assets.blocks, assets.customObjects, map);
-        (gc.maxJuice, gc.juiceSpeed, gc.maxHealth, gc.maxBanana) = (10, 0.02f, 10, 3);
+        (gc.maxJuice, gc.juiceSpeed, gc.maxHealth, gc.maxBanana) = (10, 1, 10, 3);
         (gc.juiceSlider, gc.healthSlider) = (slider("JuiceSlider", canvas, 1), slider("HealthSlider", canvas, 1));
         gc.bananaImage = add<BananaImage>("BananaImage", canvas);
         for (int i = 0; i < 3; i++) gc.bananaImage.bananaImg.Add(image("BananaImg" + i, gc.bananaImage.gameObject, sprite("Banana")));
@@ -194,7 +194,7 @@ public static class Scenes
         AIPlaySystem ai = gc.aiPlaySystem = add<AIPlaySystem>("AIPlaySystem", null);
         (ai.stageDatabase, ai.stageData, ai.bananaObj, ai.maxBanana) = (assets.stages, assets.stageData, assets.banana, 3);
         ai.bananaSpawnPos = new[] { -2, 0, 2 }.Select(y => obj("AIBananaPos", null, true, 7, y).transform).ToArray();
-        (ai.maxJuice, ai.juiceSpeed, ai.minSpawnDelay, ai.maxSpawnDelay) = (10, 0.01f, 3, 6);
+        (ai.maxJuice, ai.juiceSpeed, ai.minSpawnDelay, ai.maxSpawnDelay) = (10, 0.5f, 3, 6);
         (ai.minMobPlaceX, ai.maxMobPlaceX, ai.minMobPlaceY, ai.maxMobPlaceY) = (2, 4, -3, 3);
         (ai.maxHealth, ai.healthSlider) = (10, slider("AIHealthSlider", canvas, 1));
         (ai.winCoinBonus, ai.winRubyBonus, ai.lostCoinBonus, ai.lostRubyBonus) = (100, 2, 20, 0);

@@ -39,7 +39,7 @@ public class AIPlaySystem : MonoBehaviour
 
     [Header("Juice Setting")]
     public int maxJuice;
-    public float juiceSpeed = 0.01f;
+    public float juiceSpeed = 0.5f;
     public float currentJuice;
 
     [Header("Health Setting")]
@@ -115,7 +115,7 @@ public class AIPlaySystem : MonoBehaviour
             if (currentJuice < maxJuice)
             {
                 tJuiceSpeed = Mathf.Min(maxJuice, juiceSpeed + tJuiceSpeedRed);
-                currentJuice += tJuiceSpeed;
+                currentJuice += tJuiceSpeed * Time.deltaTime;
             }
 
             spawnDelayTimer -= Time.deltaTime;

@@ -33,7 +33,7 @@ public class GameController : MonoBehaviour
 
     [Header("Juice Setting")]
     public int maxJuice;
-    public float juiceSpeed = 0.01f;
+    public float juiceSpeed = 0.5f;
     public float currentJuice;
     public Slider juiceSlider;
 
@@ -105,7 +105,7 @@ public class GameController : MonoBehaviour
         {
             if (currentJuice < maxJuice)
             {
-                currentJuice += juiceSpeed;
+                currentJuice += juiceSpeed * Time.deltaTime;
             }
             juiceSlider.value = currentJuice;
         }

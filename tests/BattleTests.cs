@@ -54,7 +54,7 @@ public class BattleTests : Play
         float juice = gc.currentJuice;
         drop("MobSlot0", -3, 1);
         Assert.Equal(new Vector3(-3, 1).ToString(), at("Warrior(Clone)").ToString());
-        Assert.Equal(juice - 2 + gc.juiceSpeed, gc.currentJuice, 3);
+        Assert.Equal(juice - 2 + gc.juiceSpeed * Time.deltaTime, gc.currentJuice, 3);
         Assert.True(get<CardSlot>("MobSlot0").spawnedCard == null);
         Assert.Null(find("TileChecker"));
     }
@@ -176,8 +176,8 @@ public class BattleTests : Play
         Assert.Equal(stopped, ai.currentJuice);
         drop("MobSlot0", -3, 1);
         Assert.True(find("Warrior(Clone)").GetComponent<MobScript>().isEnemy);
-        run("click AIPlayButton", "slide AIJuiceSpeedSlider 0.05", "slide AIMinSpawnDelaySlider 7", "slide AIMaxSpawnDelaySlider 9");
-        Assert.Equal((0.05f, 7f, 9f), (ai.juiceSpeed, ai.minSpawnDelay, ai.maxSpawnDelay));
+        run("click AIPlayButton", "slide AIJuiceSpeedSlider 2.5", "slide AIMinSpawnDelaySlider 7", "slide AIMaxSpawnDelaySlider 9");
+        Assert.Equal((2.5f, 7f, 9f), (ai.juiceSpeed, ai.minSpawnDelay, ai.maxSpawnDelay));
         float juice = ai.currentJuice;
         run("wait 0.02");
         Assert.Equal(juice + 0.052f, ai.currentJuice, 4);
