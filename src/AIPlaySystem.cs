@@ -140,7 +140,7 @@ public class AIPlaySystem : MonoBehaviour
 
     public void selectMobToSpawn()
     {
-        int selectIndex = (int)Random.Range(0, pickedCards.mobs.Count);
+        int selectIndex = Random.Range(0, pickedCards.mobs.Count);
         selectedMob = pickedCards.mobs[selectIndex];
     }
 
@@ -149,8 +149,8 @@ public class AIPlaySystem : MonoBehaviour
         selectMobToSpawn();
         if (selectedMob.cost <= currentJuice)
         {
-            mobPlaceX = (int)Random.Range(minMobPlaceX, maxMobPlaceX + 1);
-            mobPlaceY = (int)Random.Range(minMobPlaceY, maxMobPlaceY + 1);
+            mobPlaceX = Random.Range(minMobPlaceX, maxMobPlaceX + 1);
+            mobPlaceY = Random.Range(minMobPlaceY, maxMobPlaceY + 1);
 
             Debug.Log(mobPlaceY);
 

@@ -31,7 +31,7 @@ public class StageSelectUI : MonoBehaviour
         stageName = stage.stageName;
         bg.sprite = stage.bg;
         artwork.sprite = stage.artwork;
-        titleText.text = stageName.ToString();
+        titleText.text = stageName;
         if (isLocked)
         {
             lockImg.SetActive(true);
