@@ -181,14 +181,12 @@ public class BlockScript : MonoBehaviour
 
     public void spawnTileFloor()
     {
-        GameController tGc = GameController.instance;
-        tGc.mapSetting.spawnFloor(transform.position);
+        GameController.instance.mapSetting.spawnFloor(transform.position);
     }
 
     public void removeTileFloor()
     {
-        GameController tGc = GameController.instance;
-        tGc.mapSetting.removeFloor(transform.position);
+        GameController.instance.mapSetting.removeFloor(transform.position);
     }
 }
 

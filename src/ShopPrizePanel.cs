@@ -63,8 +63,7 @@ public class ShopPrizePanel : MonoBehaviour
         int totalProbabillity = 0;
         for (int i = 0; i < shopItem.mobPrize.Length; i++)
         {
-            int currentProbabillity = shopItem.mobPrize[i].dropRate;
-            totalProbabillity += currentProbabillity;
+            totalProbabillity += shopItem.mobPrize[i].dropRate;
         }
         int randomValue = Random.Range(0, totalProbabillity);
         for(int i = 0; i< shopItem.mobPrize.Length; i++)
@@ -88,8 +87,7 @@ public class ShopPrizePanel : MonoBehaviour
         int totalProbabillity = 0;
         for (int i = 0; i < shopItem.blockPrize.Length; i++)
         {
-            int currentProbabillity = shopItem.blockPrize[i].dropRate;
-            totalProbabillity += currentProbabillity;
+            totalProbabillity += shopItem.blockPrize[i].dropRate;
         }
         int randomValue = Random.Range(0, totalProbabillity);
         for (int i = 0; i < shopItem.blockPrize.Length; i++)
@@ -113,8 +111,7 @@ public class ShopPrizePanel : MonoBehaviour
         int totalProbabillity = 0;
         for (int i = 0; i < shopItem.coPrize.Length; i++)
         {
-            int currentProbabillity = shopItem.coPrize[i].dropRate;
-            totalProbabillity += currentProbabillity;
+            totalProbabillity += shopItem.coPrize[i].dropRate;
         }
         int randomValue = Random.Range(0, totalProbabillity);
         for (int i = 0; i < shopItem.coPrize.Length; i++)
