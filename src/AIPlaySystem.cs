@@ -76,7 +76,7 @@ public class AIPlaySystem : MonoBehaviour
         tJuiceSpeedRed = stageData[stageIndex].juiceSpeedRed * level;
         tJuiceSpeed = Mathf.Min(maxJuice, juiceSpeed + tJuiceSpeedRed);
 
-        int getlevelIndexStats = 0;
+        int levelTotal = 0;
 
         if (stageData[stageIndex].levelData.Length > 0)
         {
@@ -87,8 +87,8 @@ public class AIPlaySystem : MonoBehaviour
                     i = 0;
                 }
 
-                getlevelIndexStats += stageData[stageIndex].levelData[i].totalLevel;
-                if (level <= getlevelIndexStats)
+                levelTotal += stageData[stageIndex].levelData[i].totalLevel;
+                if (level <= levelTotal)
                 {
                     pickedCards = stageData[stageIndex].levelData[i].pickedCard;
                     Debug.Log(pickedCards.name);
